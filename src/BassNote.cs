@@ -52,7 +52,7 @@ namespace Chords
             {"SN-E.png", "SN-FN.png", "SN-F.png", "SN-GN.png", "SN-G.png", "SN-A.png", 
                  "SN-AS.png", "SN-B.png", "SN-CN.png", "SN-C.png", "SN-DN.png", "SN-D.png"},
             {"SN-F.png", "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-B.png",
-                 "SN-BM.png", "SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png"},
+                 "SN-BN.png", "SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png"},
             {"SN-G.png", "SN-GN.png", "SN-A.png", "SN-AN.png", "SN-B.png", "SN-BN.png", 
                  "SN-CN.png", "SN-D.png", "SN-DN.png", "SN-E.png", "SN-EN.png", "SN-F.png"},
             {"SN-G.png", "SN-GS.png", "SN-A.png", "SN-AS.png", "SN-B.png", "SN-C.png", 
@@ -130,7 +130,7 @@ namespace Chords
             // number is one-based, so 1 maps to column 0, the key's root.
             filename = names[Framework.gKeySignature, number - 1];
 
-            image = Image.FromFile(Application.StartupPath + "\\Images\\" + filename);
+            image = Image.FromFile(Application.StartupPath + "/Images/" + filename);
 
             return image;
         }
@@ -142,7 +142,7 @@ namespace Chords
 
             filename = Framework.KeySignatureImages[number];
 
-            image = Image.FromFile(Application.StartupPath + "\\Images\\" + filename);
+            image = Image.FromFile(Application.StartupPath + "/Images/" + filename);
 
             return image;
 
@@ -158,7 +158,7 @@ namespace Chords
             // past B back to C.
             filename = KeyboardImage[(number + Framework.gKeySignature - 1) % 12];
 
-            image = Image.FromFile(Application.StartupPath + "\\Images\\" + filename);
+            image = Image.FromFile(Application.StartupPath + "/Images/" + filename);
 
             return image;
         }

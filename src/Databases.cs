@@ -72,7 +72,7 @@ namespace Chords
 
             // When the section is missing, chord_group stays null and the returned table has
             // columns but no rows.
-            Framework.GetPrivateProfileSection(Framework.CHORD_GROUPS, Application.StartupPath + "\\CONFIG.INI", out chord_group);
+            Framework.GetPrivateProfileSection(Framework.CHORD_GROUPS, Application.StartupPath + "/CONFIG.INI", out chord_group);
 
              table = new DataTable();
 

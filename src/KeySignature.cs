@@ -18,7 +18,7 @@ namespace Chords
 
             filename = Framework.KeySignatureImages[number];
 
-            image = Image.FromFile(Application.StartupPath + "\\Images\\" +  filename);
+            image = Image.FromFile(Application.StartupPath + "/Images/" +  filename);
 
             return image;
 
@@ -77,7 +77,7 @@ namespace Chords
             table.Rows.Add("Ab.png");
             table.Rows.Add("A.png");
             table.Rows.Add("Bb.png");
-            table.Rows.Add("G.png");
+            table.Rows.Add("B.png");
 
             return table;
 

@@ -53,7 +53,7 @@ namespace Chords
                     {"SN-D.png", "SN-DS.png", "SN-E.png", "SN-FN.png", "SN-F.png", "SN-G.png", "SN-GS.png", "SN-A.png", "SN-AS.png", "SN-B.png", "SN-C.png", "SN-CS.png"},
                     {"SN-E.png", "SN-EN.png", "SN-F.png", "SN-GF.png", "SN-G.png", "SN-A.png", "SN-AN.png", "SN-BF.png", "SN-BN.png", "SN-C.png", "SN-DF.png", "SN-D.png"},
                     {"SN-E.png", "SN-FN.png", "SN-F.png", "SN-GN.png", "SN-G.png", "SN-A.png", "SN-AS.png", "SN-B.png", "SN-CN.png", "SN-C.png", "SN-DN.png", "SN-D.png"},
-                    {"SN-F.png", "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-B.png", "SN-BN.png", "SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-F.png"},
+                    {"SN-F.png", "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-B.png", "SN-BN.png", "SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png"},
                     {"SN-G.png", "SN-GN.png", "SN-A.png", "SN-AN.png", "SN-B.png", "SN-BN.png", "SN-CN.png", "SN-D.png", "SN-DN.png", "SN-E.png", "SN-EN.png", "SN-F.png"},
                     {"SN-G.png", "SN-GS.png", "SN-A.png", "SN-AS.png", "SN-B.png", "SN-C.png", "SN-CS.png", "SN-D.png", "SN-DS.png", "SN-E.png", "SN-FN.png", "SN-F.png"},
                     {"SN-A.png", "SN-AN.png", "SN-B.png", "SN-BN.png", "SN-C.png", "SN-D.png", "SN-DN.png", "SN-E.png", "SN-EN.png", "SN-F.png", "SN-G.png", "SN-GN.png"},
@@ -122,7 +122,7 @@ namespace Chords
         {
             string imagename = names[Framework.gKeySignature, number - 1];
 
-            Image image = Image.FromFile(Application.StartupPath + @"\Images\" + imagename);
+            Image image = Image.FromFile(Application.StartupPath + @"/Images/" + imagename);
 
             return image;
         }
@@ -131,7 +131,7 @@ namespace Chords
         {
             string imagename = Framework.KeySignatureImages[number];
 
-            Image image = Image.FromFile(Application.StartupPath + @"\Images\" + imagename);
+            Image image = Image.FromFile(Application.StartupPath + @"/Images/" + imagename);
 
             return image;
         }
@@ -142,7 +142,7 @@ namespace Chords
             // signature 3, note 12 gives (12 + 3 - 1) % 12 = 2, the D keyboard.
             string imagename = KeyboardImage[(number + Framework.gKeySignature - 1) % 12];
             
-            Image image = Image.FromFile(Application.StartupPath + @"\Images\" + imagename);
+            Image image = Image.FromFile(Application.StartupPath + @"/Images/" + imagename);
 
             return image;
         }
