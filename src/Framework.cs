@@ -62,7 +62,7 @@ namespace Chords
         public Framework()
         {
             Text = "Chords";
-            ClientSize = new Size(760, 600);
+            ClientSize = new Size(800, 600);
             tabs.Dock = DockStyle.Fill;
             Controls.Add(tabs);
 
@@ -92,7 +92,6 @@ namespace Chords
             grid.AllowUserToAddRows = false;
             grid.RowHeadersVisible = false;
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             grid.RowTemplate.Height = 145;
             grid.AutoGenerateColumns = false;
 
@@ -132,15 +131,17 @@ namespace Chords
 
         /// <summary>
         /// Shows a table in a grid. The columns are laid out here, since Mono's grid lays out a
-        /// column of pictures as text.
+        /// column of pictures as text. The grid lets go of its table first, whose pictures
+        /// GetTable has disposed.
         /// </summary>
         static void Bind(DataGridView grid, DataTable table)
         {
+            grid.DataSource = null;
             grid.Columns.Clear();
             foreach (DataColumn column in table.Columns)
             {
                 DataGridViewColumn view = column.DataType == typeof(Image)
-                    ? (DataGridViewColumn)new DataGridViewImageColumn() : new DataGridViewTextBoxColumn();
+                    ? new DataGridViewImageColumn { Width = 560 } : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                 view.DataPropertyName = view.Name = view.HeaderText = column.ColumnName;
                 grid.Columns.Add(view);
             }
