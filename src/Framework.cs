@@ -78,7 +78,8 @@ namespace Chords
             {
                 savePosition.Restore(this);
                 Bind(databasesGrid, Databases.GetTable());
-                ShowKeySignature();
+                ShowKeySignatures();
+                ShowInKey();
             };
             FormClosing += delegate { savePosition.Save(this); };
         }
@@ -106,17 +107,20 @@ namespace Chords
             return grid;
         }
 
-        /// <summary>
-        /// Draws every table spelled in the current key: key signatures, notes and chords.
-        /// </summary>
-        void ShowKeySignature()
+        void ShowKeySignatures()
         {
             DataTable table = KeySignature.GetTable();
             table.Columns.Add("Signature", typeof(Image));
             for (int row = 0; row < table.Rows.Count; row++)
                 table.Rows[row]["Signature"] = KeySignature.GetImageForRow(row);
             Bind(keySignatureGrid, table);
+        }
 
+        /// <summary>
+        /// Draws every table spelled in the current key: notes and chords.
+        /// </summary>
+        void ShowInKey()
+        {
             Bind(bassNoteGrid, BassNote.GetTable());
             Bind(melodyNoteGrid, MelodyNote.GetTable());
             ShowMatchingChords();
@@ -156,7 +160,7 @@ namespace Chords
         void KeySignature_Click(object sender, DataGridViewCellEventArgs e)
         {
             gKeySignature = e.RowIndex;
-            ShowKeySignature();
+            ShowInKey();
         }
 
         void BassNote_Click(object sender, DataGridViewCellEventArgs e)
