@@ -100,6 +100,10 @@ namespace Chords
 
                          g.DrawImage(keyboard, new Rectangle(image.Width + note.Width + 10, 0, keyboard.Width, keyboard.Height));
 
+                         image.Dispose();
+                         note.Dispose();
+                         keyboard.Dispose();
+
                          g.DrawString(Framework.ToneToNoteLetter(index), noteFont, noteBrush, 
                              400, 0);
                      

@@ -242,8 +242,16 @@ namespace Chords
 			// With no third, every ninth is shown as an added note.
 			if(gap == THIRD)
 			{
-				addnotes.Add("9");
-				Notes.Remove(NINE);
+				if(Notes.Contains(NINE))
+				{
+					Notes.Remove(NINE);
+					addnotes.Add("9");
+				}
+				if(Notes.Contains(FLAT9))
+				{
+					Notes.Remove(FLAT9);
+					addnotes.Add("b9");
+				}
 				return;
 			}
 

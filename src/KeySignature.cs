@@ -44,6 +44,7 @@ namespace Chords
                  // The 21-pixel offset drops the key signature image lower in the 560 x 145
                  // canvas.
                  g.DrawImage(image, new Rectangle(0, 21, image.Width, image.Height));
+                 image.Dispose();
 
                  g.DrawString(Framework.ToneToNoteLetterRaw(index + 1), noteFont, noteBrush, 300, 40);
             }

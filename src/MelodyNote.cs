@@ -97,6 +97,9 @@ namespace Chords
                             new Rectangle(imageKeySignature.Width, 0, imageNote.Width, imageNote.Height));
                         g.DrawImage(imageKeyboard,
                             new Rectangle(imageKeySignature.Width + imageNote.Width + 10, 0, imageKeyboard.Width, imageKeyboard.Height));
+                        imageKeySignature.Dispose();
+                        imageNote.Dispose();
+                        imageKeyboard.Dispose();
 
                         // Letter and number text sit at x 400, so the parts drawn before it are
                         // expected to end left of that.

@@ -18,6 +18,7 @@ namespace Chords.Tests
         [InlineData("1-5-8-11-15", "9")]
         [InlineData("1-5-8-11-15-22", "13")]
         [InlineData("1-5-8-15", "Maj  add 9")]
+        [InlineData("1-2-3-8", "5 add 9 b9")]
         public void NamesChordsOfEveryKind(string chordNumber, string name)
         {
             Assert.Equal(name, Engine.getChordName(int.Parse(chordNumber.Split('-')[0]), chordNumber));

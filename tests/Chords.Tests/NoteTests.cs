@@ -1,5 +1,7 @@
 using System.Data;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace Chords.Tests
@@ -33,6 +35,19 @@ namespace Chords.Tests
                     Assert.True(Drawn(table.Rows[tone][0], 5, 30));
                     Assert.True(Drawn(table.Rows[tone][0], 130, 10));
                     Assert.True(Drawn(table.Rows[tone][0], 240, 10));
+                }
+            }
+        }
+
+        [Fact]
+        public void EveryToneOfAKeyHasItsOwnStaffNote()
+        {
+            foreach (var type in new[] { typeof(BassNote), typeof(MelodyNote) })
+            {
+                var names = (string[,])type.GetField("names", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                for (int key = 0; key < 12; key++)
+                {
+                    Assert.Equal(12, Enumerable.Range(0, 12).Select(tone => names[key, tone]).Distinct().Count());
                 }
             }
         }
