@@ -60,7 +60,7 @@ namespace Chords
 		 /// </summary>
 		 static ArrayList Notes = new ArrayList();
 		 /// <summary>
-		 /// Og Notes list (should remain constant per type)
+		 /// Original notes list (should remain constant per type)
 		 /// </summary>
 		 static ArrayList NotesOriginal = new ArrayList();
 		 #endregion
@@ -79,11 +79,11 @@ namespace Chords
 				gap = THIRD;
 				return;
 			}
-			bool BothSevenNotSame = Notes.Contains(SEVENTH) || Notes.Contains(MAJSEVENTH);
+			bool hasSeventh = Notes.Contains(SEVENTH) || Notes.Contains(MAJSEVENTH);
 			// check for a 2nd gap
 			if(Notes.Contains(NINE) || Notes.Contains(FOURTH) || Notes.Contains(SIX))
 			{
-				if(!BothSevenNotSame)
+				if(!hasSeventh)
 				{
 					hasgaps = true;
 					gap = SEVENTH;
