@@ -39,7 +39,7 @@ namespace Chords
         /// Staff note images indexed the same way as NoteNames, by key signature and then semitone
         /// offset.
         /// </summary>
-        private static string[,] names = new string[,] 
+        private static string[,] StaffNoteImage = new string[,] 
         {
             {"SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png", "SN-F.png", 
                  "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-BF.png", "SN-B.png"},
@@ -132,7 +132,7 @@ namespace Chords
             Image image;
 
             // number is one-based, so 1 maps to column 0, the key's root.
-            filename = names[Framework.gKeySignature, number - 1];
+            filename = StaffNoteImage[Framework.gKeySignature, number - 1];
 
             image = Image.FromFile(Application.StartupPath + "/Images/" + filename);
 

@@ -48,7 +48,7 @@ namespace Chords
         /// Staff note pictures, row the key signature and column the semitone above its tonic; same
         /// 12 by 12 shape as NoteNames.
         /// </summary>
-        static string[,] names = { {"SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png", "SN-F.png", "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-BF.png", "SN-B.png"}, 
+        static string[,] StaffNoteImage = { {"SN-C.png", "SN-DF.png", "SN-D.png", "SN-EF.png", "SN-E.png", "SN-F.png", "SN-GF.png", "SN-G.png", "SN-AF.png", "SN-A.png", "SN-BF.png", "SN-B.png"}, 
                     {"SN-D.png", "SN-DN.png", "SN-E.png", "SN-EN.png", "SN-F.png", "SN-G.png", "SN-GN.png", "SN-A.png", "SN-AN.png", "SN-B.png", "SN-BN.png", "SN-C.png"},
                     {"SN-D.png", "SN-DS.png", "SN-E.png", "SN-FN.png", "SN-F.png", "SN-G.png", "SN-GS.png", "SN-A.png", "SN-AS.png", "SN-B.png", "SN-C.png", "SN-CS.png"},
                     {"SN-E.png", "SN-EN.png", "SN-F.png", "SN-GF.png", "SN-G.png", "SN-A.png", "SN-AN.png", "SN-BF.png", "SN-BN.png", "SN-C.png", "SN-DF.png", "SN-D.png"},
@@ -123,7 +123,7 @@ namespace Chords
         /// </summary>
         public static Image GetImage(int number)
         {
-            string imagename = names[Framework.gKeySignature, number - 1];
+            string imagename = StaffNoteImage[Framework.gKeySignature, number - 1];
 
             Image image = Image.FromFile(Application.StartupPath + @"/Images/" + imagename);
 

@@ -44,7 +44,7 @@ namespace Chords.Tests
         {
             foreach (var type in new[] { typeof(BassNote), typeof(MelodyNote) })
             {
-                var names = (string[,])type.GetField("names", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                var names = (string[,])type.GetField("StaffNoteImage", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 for (int key = 0; key < 12; key++)
                 {
                     Assert.Equal(12, Enumerable.Range(0, 12).Select(tone => names[key, tone]).Distinct().Count());
