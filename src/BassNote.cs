@@ -172,11 +172,11 @@ namespace Chords
         /// </summary>
         public static string GetNoteName(int number)
         {
-            string filename;
+            string noteName;
 
-            filename = NoteNames[Framework.gKeySignature, number];
+            noteName = NoteNames[Framework.gKeySignature, number];
 
-            return filename;
+            return noteName;
         }
 
 
