@@ -84,8 +84,6 @@ namespace Chords
                  table.Columns.Add("Database", typeof(string));
                  table.Columns.Add("Group", typeof(string));
 
-                 int groups = Framework.SelectedGroups.Count;
-
                  if (chord_group != null)
                  {
                      foreach (string s in chord_group)
@@ -95,8 +93,6 @@ namespace Chords
                          // An entry with no "=" leaves array[1] out of range, which the catch
                          // below swallows, ending the table early.
                          string[] array = s.Split(new string[] { "=" }, StringSplitOptions.None);
-
-                         string NotUsed = Application.StartupPath;
 
                          path = Application.StartupPath;
                          path += "//Databases";
