@@ -34,19 +34,15 @@ namespace Chords
         {
             try
             {
-                ArrayList _l = imageslist[(int)type];
-                System.Drawing.Image _i;
-                _i = (System.Drawing.Image)_l[index];
-                return _i;
+                return (System.Drawing.Image)imageslist[(int)type][index];
             }
             catch { return null; }
         }
         public static void DestroyAll(ImageTypes type)
         {
-            int sel = (int)type;
             // Each element is cast to Image, so one object of another type makes this throw before
             // Clear runs.
-            foreach (System.Drawing.Image img in imageslist[sel])
+            foreach (System.Drawing.Image img in imageslist[(int)type])
             {
                 img.Dispose();                    
             }         
